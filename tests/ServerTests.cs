@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Management.Automation;
+using System.Reflection;
 using Microsoft.ApplicationServer.Caching;
 using Microsoft.Web.Management.Server;
 using Xunit;
@@ -20,17 +20,17 @@ namespace Lorverex.AppFabric.Extensions.Tests
             public string ClientUserInterfaceTechnology { get; set; }
         }
 
-        static string[] Accounts()
+        string[] Accounts()
         {
             return ((ArrayList)CallService(AccountService, "GetAllowedClientAccounts")).Cast<PropertyBag>().Select(bag => (string)bag[0]).ToArray();
         }
 
-        static void Grant(string account, bool force)
+        void Grant(string account, bool force)
         {
             CallService(AccountService, "GrantCacheAllowedClientAccount", account, force);
         }
 
-        static byte[] Download(Guid guid)
+        byte[] Download(Guid guid)
         {
             var content = new List<byte>();
             int calls = 0;
@@ -49,12 +49,11 @@ namespace Lorverex.AppFabric.Extensions.Tests
         [Fact]
         public void ProviderOffersTheClientModuleToWindowsFormsAtEveryScope()
         {
-            ModuleProvider provider = CreateProvider();
-            provider.Name = "AppFabricExtensions";
+            ModuleProvider provider = Host.Provider;
             ModuleDefinition definition = provider.GetModuleDefinition(new Context { ClientUserInterfaceTechnology = "System.Windows.Forms.Control" });
 
             Version version = provider.GetType().Assembly.GetName().Version;
-            Assert.Equal("AppFabricExtensions", definition.Name);
+            Assert.Equal("AppFabricExtensionsProvider", definition.Name);
             Assert.Equal("Com.Lorverex.AppFabric.Extensions.Client.AppFabricExtensionsModule, Lorverex.AppFabric.Extensions.Client, Version=" + version + ", Culture=neutral, PublicKeyToken=null", definition.ClientModuleTypeName);
             Assert.Null(provider.GetModuleDefinition(new Context { ClientUserInterfaceTechnology = "System.Windows.Controls.Control" }));
             Assert.All((ManagementScope[])Enum.GetValues(typeof(ManagementScope)), scope => Assert.True(provider.SupportsScope(scope)));
@@ -77,10 +76,10 @@ namespace Lorverex.AppFabric.Extensions.Tests
         {
             Grant(@"CORP\alice", false);
 
-            var duplicate = Assert.Throws<CmdletInvocationException>(() => Grant(@"corp\ALICE", false));
-            Assert.Equal(12028, Assert.IsType<DataCacheException>(duplicate.InnerException).ErrorCode);
-            var unresolved = Assert.Throws<CmdletInvocationException>(() => Grant("nobody", false));
-            Assert.Equal(12027, Assert.IsType<DataCacheException>(unresolved.InnerException).ErrorCode);
+            var duplicate = Assert.Throws<TargetInvocationException>(() => Grant(@"corp\ALICE", false));
+            Assert.Equal(12028, Assert.IsType<DataCacheException>(duplicate.GetBaseException()).ErrorCode);
+            var unresolved = Assert.Throws<TargetInvocationException>(() => Grant("nobody", false));
+            Assert.Equal(12027, Assert.IsType<DataCacheException>(unresolved.GetBaseException()).ErrorCode);
 
             Grant("nobody", true);
             Assert.Equal(new[] { @"CORP\alice", "nobody" }, Accounts());

@@ -1,4 +1,5 @@
 using System.Globalization;
+using ActiveDs;
 
 namespace Com.Lorverex.AppFabric.Extensions.Client.ObjectPicker
 {
