@@ -13,11 +13,6 @@ namespace Lorverex.AppFabric.Extensions.Tests
     {
         const string Title = "Cache Accounts";
 
-        void WriteCluster(params string[] accounts)
-        {
-            File.WriteAllText(ClusterFile, "<cacheCluster><allowedClientAccounts>" + string.Concat(accounts.Select(account => "<account name=\"" + account + "\" />")) + "</allowedClientAccounts></cacheCluster>");
-        }
-
         static ListView ListOf(ModulePage page)
         {
             return page.Controls.OfType<ListView>().Single();
@@ -47,13 +42,15 @@ namespace Lorverex.AppFabric.Extensions.Tests
         }
 
         [Fact]
-        public void ModuleRegistersTheAccountsPage()
+        public void ModuleRegistersBothPages()
         {
-            ModulePageInfo pageInfo = Host.Pages.Single(info => info.Title == Title);
-            Assert.Equal("CacheAccountsPage", pageInfo.PageType.Name);
-            Assert.NotEmpty(pageInfo.Description);
-            Assert.Equal(new Size(32, 32), ((Image)pageInfo.SmallImage).Size);
-            Assert.Equal(new Size(48, 48), ((Image)pageInfo.LargeImage).Size);
+            Assert.Equal(new[] { "CacheAccountsPage: Cache Accounts", "ConfigBackupPage: Configuration Backup" }, Host.Pages.Select(info => info.PageType.Name + ": " + info.Title));
+            Assert.All(Host.Pages, info =>
+            {
+                Assert.NotEmpty(info.Description);
+                Assert.Equal(new Size(32, 32), ((Image)info.SmallImage).Size);
+                Assert.Equal(new Size(48, 48), ((Image)info.LargeImage).Size);
+            });
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using ManagementHost;
 using Microsoft.Web.Management.Client;
@@ -33,7 +34,7 @@ namespace Lorverex.AppFabric.Extensions.Tests
             Host = new ModuleHost("Com.Lorverex.AppFabric.Extensions.AppFabricExtensionsProvider, Lorverex.AppFabric.Extensions", this);
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             File.Delete(ClusterFile);
             window.Dispose();
@@ -45,6 +46,11 @@ namespace Lorverex.AppFabric.Extensions.Tests
         protected object CallService(string serviceMethod, string childMethod, params object[] parameters)
         {
             return Host.Service.GetType().GetMethod(serviceMethod).Invoke(Host.Service, new object[] { childMethod, parameters });
+        }
+
+        protected void WriteCluster(params string[] accounts)
+        {
+            File.WriteAllText(ClusterFile, "<cacheCluster><allowedClientAccounts>" + string.Concat(accounts.Select(account => "<account name=\"" + account + "\" />")) + "</allowedClientAccounts></cacheCluster>");
         }
 
         protected ModulePage OpenPage(string title)

@@ -2,8 +2,10 @@ namespace Com.Lorverex.AppFabric.Extensions.Client
 {
     using System;
     using Com.Lorverex.AppFabric.Extensions.Client.Pages.Cache.Accounts;
+    using Com.Lorverex.AppFabric.Extensions.Client.Pages.Cache.ConfigBackup;
     using Microsoft.Web.Management.Client;
     using AccountsPageResources = Com.Lorverex.AppFabric.Extensions.Client.Resources.Cache.CacheAccountsPage;
+    using BackupPageResources = Com.Lorverex.AppFabric.Extensions.Client.Resources.Cache.ConfigBackupPage;
 
     /// <summary>
     /// The client module that the provider names; it registers the extension's pages with the
@@ -17,6 +19,7 @@ namespace Com.Lorverex.AppFabric.Extensions.Client
 
             var controlPanel = (IControlPanel)GetService(typeof(IControlPanel));
             controlPanel.RegisterPage(new ModulePageInfo(this, typeof(CacheAccountsPage), AccountsPageResources.Title, AccountsPageResources.Description, Properties.Resources.People_32, Properties.Resources.People_48));
+            controlPanel.RegisterPage(new ModulePageInfo(this, typeof(ConfigBackupPage), BackupPageResources.Title, BackupPageResources.Description, Properties.Resources.fileexport_32, Properties.Resources.fileexport_48));
         }
     }
 }
