@@ -125,15 +125,9 @@ namespace Microsoft.Web.Management.Client
         public MethodTaskItem(string methodName, string text, string category, string description, Image image) : base(text)
         {
             MethodName = methodName;
-            Description = description;
-            Image = image;
         }
 
         public string MethodName { get; private set; }
-
-        public string Description { get; private set; }
-
-        public Image Image { get; private set; }
     }
 
     public enum MessageTaskItemType
