@@ -2,6 +2,7 @@
 // use to create the provider, its service and the client module, and to open and drive pages.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Web.Management.Client;
@@ -75,15 +76,7 @@ namespace ManagementHost
 
         public List<TaskItem> GetTaskItems(ModulePage page)
         {
-            var items = new List<TaskItem>();
-            foreach (TaskList taskList in page.Tasks)
-            {
-                foreach (TaskItem item in taskList.GetTaskItems())
-                {
-                    items.Add(item);
-                }
-            }
-            return items;
+            return OfferedTasks(page).Select(offered => offered.Value).ToList();
         }
 
         /// <summary>
@@ -91,19 +84,30 @@ namespace ManagementHost
         /// </summary>
         public void RunTask(ModulePage page, string methodName)
         {
+            foreach (KeyValuePair<TaskList, TaskItem> offered in OfferedTasks(page))
+            {
+                var methodItem = offered.Value as MethodTaskItem;
+                if (methodItem != null && methodItem.MethodName == methodName)
+                {
+                    offered.Key.GetType().GetMethod(methodName).Invoke(offered.Key, null);
+                    return;
+                }
+            }
+            throw new InvalidOperationException("The page offers no task " + methodName + ".");
+        }
+
+        /// <summary>
+        /// Each item the page's task lists offer now, with the list that offers it.
+        /// </summary>
+        private static IEnumerable<KeyValuePair<TaskList, TaskItem>> OfferedTasks(ModulePage page)
+        {
             foreach (TaskList taskList in page.Tasks)
             {
                 foreach (TaskItem item in taskList.GetTaskItems())
                 {
-                    var methodItem = item as MethodTaskItem;
-                    if (methodItem != null && methodItem.MethodName == methodName)
-                    {
-                        taskList.GetType().GetMethod(methodName).Invoke(taskList, null);
-                        return;
-                    }
+                    yield return new KeyValuePair<TaskList, TaskItem>(taskList, item);
                 }
             }
-            throw new InvalidOperationException("The page offers no task " + methodName + ".");
         }
     }
 }
