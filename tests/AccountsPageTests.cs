@@ -68,6 +68,11 @@ namespace Lorverex.AppFabric.Extensions.Tests
             WaitWhileInProgress(page);
             Assert.Equal(new[] { @"CORP\bob | User account" }, Rows(page));
             Assert.Equal("User Accounts", ListOf(page).Items[0].Group.Header);
+
+            File.WriteAllText(ClusterFile, "not a cluster");
+            Host.Refresh(page);
+            WaitWhileInProgress(page);
+            Assert.Equal(new[] { "error: The allowed client accounts could not be retrieved." }, Messages);
         }
 
         [Fact]

@@ -19,9 +19,8 @@ namespace Com.Lorverex.AppFabric.Extensions.Services
             // Temp files are keyed by the caller's GUID so upload, import, export and download
             // refer to the same file.
             string tempFileName = Path.Combine(Path.GetTempPath(), configFileGuid.ToString() + ".tmp");
-            // OpenOrCreate does not truncate, so writing a shorter payload over an existing file
-            // leaves its old tail bytes in place.
-            using (FileStream stream = new FileStream(tempFileName, FileMode.OpenOrCreate))
+            // Create truncates, so an upload under an existing GUID replaces the earlier file.
+            using (FileStream stream = new FileStream(tempFileName, FileMode.Create))
             {
                 stream.Write(fileContent, 0, fileContent.Length);
             }

@@ -171,6 +171,18 @@ namespace Com.Lorverex.AppFabric.Extensions.Client.Resources.Cache {
             }
         }
 
+        internal static string RetrieveAllowedAccountsExceptionCaption {
+            get {
+                return ResourceManager.GetString("RetrieveAllowedAccountsExceptionCaption", resourceCulture);
+            }
+        }
+
+        internal static string RetrieveAllowedAccountsExceptionMessage {
+            get {
+                return ResourceManager.GetString("RetrieveAllowedAccountsExceptionMessage", resourceCulture);
+            }
+        }
+
         internal static string RetrieveAllowedAccountsProgressText {
             get {
                 return ResourceManager.GetString("RetrieveAllowedAccountsProgressText", resourceCulture);

@@ -201,9 +201,9 @@ namespace Com.Lorverex.AppFabric.Extensions.Pages.Cache.Accounts
 
             if (e.Error != null)
             {
-                // Only a DataCacheException wrapped as the inner exception gets a message box. Any
-                // other error falls through to the try block, where reading e.Result throws and
-                // the empty catch swallows it, leaving the list empty.
+                // A DataCacheException wrapped as the inner exception is shown here. Any other
+                // error falls through to the try block, where reading e.Result throws and the
+                // catch shows it, leaving the list empty.
                 if (e.Error.InnerException != null && e.Error.InnerException is DataCacheException)
                 {
                     // EndUpdate has to run here because this path returns before the finally block
@@ -235,8 +235,10 @@ namespace Com.Lorverex.AppFabric.Extensions.Pages.Cache.Accounts
 
                 this.Update();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                IManagementUIService uis = (IManagementUIService)this.GetService(typeof(IManagementUIService));
+                uis.ShowError(e.Error ?? ex, CacheAccounts.RetrieveAllowedAccountsExceptionMessage, CacheAccounts.RetrieveAllowedAccountsExceptionCaption, false);
              }
             finally
             {

@@ -194,8 +194,7 @@ namespace Com.Lorverex.AppFabric.Extensions.Client.Pages.Cache.Accounts
             {
                 CacheAccountEntry[] result = (CacheAccountEntry[])e.Result;
 
-                // The catch below swallows every error, including a failed call that surfaces when
-                // Result is read. No message is shown, but EndUpdate still runs.
+                // A failed call surfaces when Result is read; the catch below shows its error dialog.
                 foreach (var item in result)
                 {
                     this.ListView.Items.Add(new CacheAcccountListViewItem(item.AccountName));
@@ -211,8 +210,10 @@ namespace Com.Lorverex.AppFabric.Extensions.Client.Pages.Cache.Accounts
 
                 this.Update();
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                var userInterfaceService = (IManagementUIService)this.GetService(typeof(IManagementUIService));
+                userInterfaceService.ShowError(e.Error ?? exception, PageResources.RetrieveAllowedAccountsExceptionMessage, PageResources.RetrieveAllowedAccountsExceptionCaption, false);
             }
             finally
             {
