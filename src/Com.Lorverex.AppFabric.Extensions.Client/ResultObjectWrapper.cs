@@ -16,7 +16,7 @@ namespace Com.Lorverex.AppFabric.Extensions.Client
             // null.
             if (propertyBag == null)
             {
-                return (ResultObject)null;
+                return null;
             }
 
             ResultObject result = new ResultObject();

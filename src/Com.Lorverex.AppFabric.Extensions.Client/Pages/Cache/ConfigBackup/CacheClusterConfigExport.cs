@@ -6,10 +6,10 @@ namespace Com.Lorverex.AppFabric.Extensions.Client.Pages.Cache.ConfigBackup
     class CacheClusterConfigExport : ResultObjectWrapper
     {
         /// <summary>
-        /// Index 0 is the flag and index 1 is the file content; the order must match how the server
-        /// fills the bag.
+        /// Index 0 tells whether this is the last chunk and index 1 is the file content; the order
+        /// must match how the server fills the bag.
         /// </summary>
-        public bool Flag
+        public bool IsLastChunk
         {
             get { return (bool)PropertyBag[0]; }
         }

@@ -75,7 +75,7 @@ namespace Com.Lorverex.AppFabric.Extensions.Client.Pages.Cache.ConfigBackup
                             export = this.cacheConfigBackupServiceProxy.DownloadCacheClusterConfig(configFileGuid, stream.Length);
                             stream.Write(export.ConfigFileContent, 0, export.ConfigFileContent.Length);
                         }
-                        while (!export.Flag);
+                        while (!export.IsLastChunk);
                     }
                 }
                 finally
