@@ -42,7 +42,7 @@ namespace Com.Lorverex.AppFabric.Extensions.Pages.Cache.Accounts
                     userAccountsGroup = new ListViewGroup(CacheAccounts.UserAccountsGroupTitle);
                     machineAccountsGroup = new ListViewGroup(CacheAccounts.MachineAccountsGroupTitle);
                 }
-                return new ModuleListPageGrouping[1] { typeGrouping };
+                return new ModuleListPageGrouping[] { typeGrouping };
             }
         }
 
@@ -110,7 +110,7 @@ namespace Com.Lorverex.AppFabric.Extensions.Pages.Cache.Accounts
                 Text = CacheAccounts.TypeColumnHeader,
                 Width = 150,
             };
-            this.ListView.Columns.AddRange(new ColumnHeader[2]
+            this.ListView.Columns.AddRange(new ColumnHeader[]
             {
                 this.nameColumn,
                 typeColumn,
@@ -128,7 +128,7 @@ namespace Com.Lorverex.AppFabric.Extensions.Pages.Cache.Accounts
         protected override ListViewGroup[] GetGroups(ModuleListPageGrouping grouping)
         {
             if (grouping == typeGrouping)
-                return new ListViewGroup[2] { userAccountsGroup, machineAccountsGroup };
+                return new ListViewGroup[] { userAccountsGroup, machineAccountsGroup };
             return null;
         }
 
@@ -210,7 +210,7 @@ namespace Com.Lorverex.AppFabric.Extensions.Pages.Cache.Accounts
                     // that pairs with BeginUpdate.
                     this.ListView.EndUpdate();
                     DataCacheException ex = (DataCacheException)e.Error.InnerException;
-                    IManagementUIService uis = (Microsoft.Web.Management.Client.Win32.IManagementUIService)this.GetService(typeof(IManagementUIService));
+                    IManagementUIService uis = (IManagementUIService)this.GetService(typeof(IManagementUIService));
                     uis.ShowError(ex, CacheAccounts.RetrieveAllowedAccountsExceptionMessage, CacheAccounts.RetrieveAllowedAccountsExceptionCaption, false);
                     return;
                 }
@@ -291,8 +291,8 @@ namespace Com.Lorverex.AppFabric.Extensions.Pages.Cache.Accounts
                 // dialog. Any other error code falls through to ShowError.
                 if (ex.InnerException != null && ex.InnerException is DataCacheException)
                 {
-                    DataCacheException ex2 = (DataCacheException)ex.InnerException;
-                    switch (ex2.ErrorCode)
+                    DataCacheException dataCacheException = (DataCacheException)ex.InnerException;
+                    switch (dataCacheException.ErrorCode)
                     {
                         case 12027:
                             uis.ShowMessage(CacheAccounts.WindowsAccountInvalid, CacheAccounts.AddAccountExceptionCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -302,7 +302,7 @@ namespace Com.Lorverex.AppFabric.Extensions.Pages.Cache.Accounts
                             return;
                     } 
                 }
-                uis.ShowError(ex, Com.Lorverex.AppFabric.Extensions.Resources.Cache.CacheAccounts.AddAccountExceptionMessage, Com.Lorverex.AppFabric.Extensions.Resources.Cache.CacheAccounts.AddAccountExceptionCaption, false);
+                uis.ShowError(ex, CacheAccounts.AddAccountExceptionMessage, CacheAccounts.AddAccountExceptionCaption, false);
             }
         }
 
@@ -313,7 +313,7 @@ namespace Com.Lorverex.AppFabric.Extensions.Pages.Cache.Accounts
         internal void RemoveAccount()
         {
             IManagementUIService uis = (IManagementUIService)this.GetService(typeof(IManagementUIService));
-            DialogResult dr = uis.ShowMessage(Com.Lorverex.AppFabric.Extensions.Resources.Cache.CacheAccounts.RemoveAccountQuestionMessage, Com.Lorverex.AppFabric.Extensions.Resources.Cache.CacheAccounts.RemoveAccountQuestionCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult dr = uis.ShowMessage(CacheAccounts.RemoveAccountQuestionMessage, CacheAccounts.RemoveAccountQuestionCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             // Only an explicit No cancels. Any other result goes ahead with the removal.
             if (dr == DialogResult.No)
                 return;
@@ -329,7 +329,7 @@ namespace Com.Lorverex.AppFabric.Extensions.Pages.Cache.Accounts
             }
             catch (Exception ex)
             {
-                uis.ShowError(ex, Com.Lorverex.AppFabric.Extensions.Resources.Cache.CacheAccounts.RemoveAccountExceptionMessage, Com.Lorverex.AppFabric.Extensions.Resources.Cache.CacheAccounts.RemoveAccountExceptionCaption, false);
+                uis.ShowError(ex, CacheAccounts.RemoveAccountExceptionMessage, CacheAccounts.RemoveAccountExceptionCaption, false);
             }
         }
     }
